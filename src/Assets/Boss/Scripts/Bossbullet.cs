@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class Bossbullet : MonoBehaviour
+{
+    float fallSpeed;
+    public int m_damage;
+
+    public int m_hpMax;
+    public int m_hp;
+    void Start()
+    {
+        m_hp = m_hpMax;
+        fallSpeed = 0.01f + 0.1f * Random.value;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.Translate(-fallSpeed, 0, 0);
+
+        if (transform.position.x < -9f)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.name.Contains("Player"))
+        {
+            collision.GetComponent<Player>().Damage(m_damage);
+        }
+
+        else if (collision.name.Contains("bullet"))
+        {
+            Destroy(collision.gameObject);
+            m_hp--;
+            if (m_hp <= 0)
+            {
+                Destroy(gameObject);
+            }
+        }
+    }
+}

@@ -110,6 +110,7 @@ public class GameTests
         Assert.Equal("(8, 0)", boss.transform.position.ToString());
         Frames(90);
         var shot = Assert.Single(Engine.objects, o => o.name == "Shot(Clone)");
+        Assert.Equal(8, shot.transform.position.x);
         Assert.Equal(6, boss.transform.position.y, 0.07f);
         Frames(183);
         Assert.Equal(-6, boss.transform.position.y, 0.07f);

@@ -12,7 +12,7 @@ public class EnemyGenerater : MonoBehaviour
 
     void GenEnemy() 
     {
-        var enemyController = Instantiate(enemyPrefab, new Vector3(8, -5 + 10*Random.value, 0), Quaternion.identity);
+        Instantiate(enemyPrefab, new Vector3(8, -5 + 10*Random.value, 0), Quaternion.identity);
         
     }
 

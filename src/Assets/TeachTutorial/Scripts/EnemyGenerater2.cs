@@ -13,7 +13,7 @@ public class EnemyGenerater2 : MonoBehaviour
 
     void GenEnemy()
     {
-        var enemyController = Instantiate(enemyPrefab, new Vector3(8, -5 + 10 * Random.value, 0), Quaternion.identity);
+        Instantiate(enemyPrefab, new Vector3(8, -5 + 10 * Random.value, 0), Quaternion.identity);
 
     }
 

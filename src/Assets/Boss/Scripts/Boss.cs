@@ -54,10 +54,10 @@ public class Boss : MonoBehaviour
 
     public void EnemyShot()
     {
-        GameObject prefab = Instantiate(bossPrefab, transform.position, Quaternion.identity);
+        GameObject shot = Instantiate(bossPrefab, transform.position, Quaternion.identity);
         
 
-        Destroy(prefab, 5f);
+        Destroy(shot, 5f);
     }
 
         public void Damage(int damage)

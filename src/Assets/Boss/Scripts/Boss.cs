@@ -31,7 +31,7 @@ public class Boss : MonoBehaviour
 
         if(m_yPlus)
         {
-            transform.position += new Vector3(0, 4 * UnityEngine.Time.deltaTime, 0);
+            transform.position += new Vector3(0, 4 * Time.deltaTime, 0);
 
             if(transform.position.y >= 6)
             {
@@ -40,7 +40,7 @@ public class Boss : MonoBehaviour
         }
         else
         {
-            transform.position -= new Vector3(0, 4*UnityEngine.Time.deltaTime, 0);
+            transform.position -= new Vector3(0, 4*Time.deltaTime, 0);
 
             if(transform.position.y <= -6)
             {

@@ -25,7 +25,7 @@ public class bullet : MonoBehaviour
     {
         if (collision.name.Contains("Boss"))
         {
-            collision.GetComponent<Boss>().Damage(m_damage);;
+            collision.GetComponent<Boss>().Damage(m_damage);
         }
         else
         {
